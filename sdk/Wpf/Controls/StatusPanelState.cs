@@ -1,0 +1,8 @@
+namespace Plugin.Sdk.Wpf.Controls
+{
+    public enum StatusPanelState
+    {
+        Normal,
+        Warning
+    }
+}
