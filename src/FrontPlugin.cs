@@ -1,5 +1,6 @@
 using System.Reactive.Disposables;
 using System.Collections.Generic;
+using System.Linq;
 using Autofac;
 using Plugin.App.Interfaces;
 using Plugin.App.Services;
@@ -43,9 +44,14 @@ namespace Plugin
                 .As<IUserService>();
         }
 
+        /// <summary>
+        /// Adds the button that opens the waiter dialog for the order's last item; it goes when
+        /// the plug-in stops.
+        /// </summary>
         public void Run(IContainer container, CompositeDisposable subscription)
         {
-
+            subscription.Add(container.Resolve<Resto.Front.Api.IOperationService>().AddButtonToOrderEditScreen("Выбрать официанта",
+                x => container.Resolve<IViewService>().ShowSelectWaiter(x.order, x.order.Items.Last(), x.os)));
         }
 
         public void Stop(IContainer container)

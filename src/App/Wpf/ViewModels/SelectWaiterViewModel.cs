@@ -7,19 +7,17 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Windows.Threading;
-using Plugin.App.Helpers;
 using Plugin.App.Interfaces;
 using Plugin.App.Models;
 using Plugin.Sdk.Wpf.Helpers;
 using Plugin.Sdk.Wpf.Controls;
 using Plugin.Sdk.Wpf.ViewModels;
 using ReactiveUI;
-using ReactiveUI.Fody.Helpers;
+using ReactiveUI.SourceGenerators;
 using Resto.Front.Api;
 using Resto.Front.Api.Data.Orders;
 using Resto.Front.Api.Data.Security;
 using Serilog;
-using Resto.Front.Api.Data.Common;
 
 namespace Plugin.App.Wpf.ViewModels
 {
@@ -45,16 +43,16 @@ namespace Plugin.App.Wpf.ViewModels
         public IScreen HostScreen { get; set; }
 
         [Reactive]
-        public ObservableCollection<UserDto> Users { get; set; }
+        public partial ObservableCollection<UserDto> Users { get; set; }
 
         [Reactive]
-        public UserDto SelectUser { get; set; }
+        public partial UserDto SelectUser { get; set; }
 
         [Reactive]
-        public string StatusText { get; set; }
+        public partial string StatusText { get; set; }
 
         [Reactive]
-        public StatusPanelState StatusState { get; set; }
+        public partial StatusPanelState StatusState { get; set; }
         public ReactiveCommand<UserDto, Unit> SelectWaiterCommand { get; set; }
         public ReactiveCommand<Unit, Unit> ContinueCommand { get; set; }
         private ReactiveCommand<Unit, Unit> _loadCommand { get; set; }
@@ -107,11 +105,10 @@ namespace Plugin.App.Wpf.ViewModels
                         Id = currentUser.Id
                     };
 
-                    // Puts the current user first. If that user has no open shift, IndexOf gets
-                    // null and returns -1, Move throws, and the commands below are never created.
-                    Users.Move(
-                        Users.IndexOf(Users.FirstOrDefault(q => q.Id == SelectUser.Id)),
-                        0);
+                    // Puts the current user first; one with no open shift is not in the list.
+                    var currentIndex = Users.IndexOf(Users.FirstOrDefault(q => q.Id == SelectUser.Id));
+                    if (currentIndex >= 0)
+                        Users.Move(currentIndex, 0);
 
                     SelectWaiterCommand = ReactiveCommand.CreateFromObservable<UserDto, Unit>(SelectWaiter).DisposeWith(_disposable);
                     ContinueCommand = ReactiveCommand.CreateFromObservable(Continue).DisposeWith(_disposable);
