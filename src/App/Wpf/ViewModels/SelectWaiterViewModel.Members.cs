@@ -1,6 +1,5 @@
 using System;
 using System.Reactive.Disposables;
-using System.Reactive.Linq;
 using Plugin.App.Interfaces;
 using Plugin.Sdk.Wpf.Controls;
 using Plugin.Sdk.Wpf.ViewModels;
