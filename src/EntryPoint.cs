@@ -52,8 +52,9 @@ namespace Plugin
             }
             catch (Exception ex)
             {
-                // A failure here is only logged, leaving any fields not yet assigned as null.
+                // A failure here is logged and passed on, so the host knows the plug-in did not start.
                 PluginContext.Log.Error(ex.Message, ex);
+                throw;
             }
         }
 
