@@ -144,8 +144,7 @@ namespace Plugin.App.Wpf.ViewModels
         /// <inheritdoc />
         public void Dispose()
         {
-            // Throws if Load failed before Users was assigned.
-            Users.Clear();
+            Users?.Clear();
             _disposable?.Dispose();
         }
     }
