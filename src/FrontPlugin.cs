@@ -21,9 +21,7 @@ namespace Plugin
         /// </summary>
         public Dictionary<string, string> GetTags(IComponentContext context)
         {
-            var tags = new Dictionary<string, string>();
-
-            return tags;
+            return new Dictionary<string, string>();
         }
 
         /// <summary>
